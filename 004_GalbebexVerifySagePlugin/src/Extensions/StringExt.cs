@@ -1,0 +1,38 @@
+using Galbebex.Verify.Sage.Contracts.Enum;
+
+namespace Galbebex.Verify.Sage.Plugin.Extensions
+{
+    /// <summary>
+    /// String extension methods
+    /// </summary>
+    public static class StringExt
+    {
+        /// <summary>
+        /// To map transaction type to url type.
+        /// </summary>
+        /// <param name="transactionType">The transaction type name.</param>
+        /// <returns>The transaction type enum.</returns>
+        public static ETransactionType MapTransactionType(this string transactionType)
+        {
+            // Matching is exact and case-sensitive. Any other text, including null, maps to All,
+            // so an unknown type widens the search instead of failing.
+            switch (transactionType)
+            {
+                case "Invoice":
+                    {
+                        return ETransactionType.Invoice;
+                    }
+
+                case "Credit Note":
+                    {
+                        return ETransactionType.CreditNote;
+                    }
+
+                default:
+                    {
+                        return ETransactionType.All;
+                    }
+            }
+        }
+    }
+}
