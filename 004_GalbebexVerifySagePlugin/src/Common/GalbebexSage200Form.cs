@@ -194,9 +194,9 @@ namespace Galbebex.Verify.Sage.Plugin.Common
                 ToolTipHelper.SetupToolTip(button, toolTipText);
             }
 
-            // Buttons are recorded with no value control and NotApplicable, and always allow
+            // Buttons are recorded with no value control and All, and always allow
             // global search.
-            Links.Add(new LinkControlDetailModel(buttonName, string.Empty, ESearchType.NotApplicable, true));
+            Links.Add(new LinkControlDetailModel(buttonName, string.Empty, ESearchType.All, true));
         }
 
         /// <summary>

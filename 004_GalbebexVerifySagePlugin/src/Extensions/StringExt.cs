@@ -14,7 +14,7 @@ namespace Galbebex.Verify.Sage.Plugin.Extensions
         /// <returns>The transaction type enum.</returns>
         public static ETransactionType MapTransactionType(this string transactionType)
         {
-            // Matching is exact and case-sensitive. Any other text, including null, maps to All,
+            // Matching is exact and case-sensitive. Any other text, including null, maps to Any,
             // so an unknown type widens the search instead of failing.
             switch (transactionType)
             {
@@ -30,7 +30,7 @@ namespace Galbebex.Verify.Sage.Plugin.Extensions
 
                 default:
                     {
-                        return ETransactionType.All;
+                        return ETransactionType.Any;
                     }
             }
         }

@@ -27,7 +27,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
             // Except for searches by supplier name or code, the supplier must come from the
             // optional arguments. A code is used as given; only when it is missing is the short
             // name resolved to a code. Neither given, or a lookup that returns nothing, throws.
-            if (inputType != ESearchType.SupplierName && inputType != ESearchType.SupplierCode)
+            if (inputType != ESearchType.SupplierShortName && inputType != ESearchType.SupplierCode)
             {
                 if (String.IsNullOrEmpty(supplierCode) && String.IsNullOrEmpty(supplierShortName))
                 {
@@ -93,7 +93,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
         {
             // A name is resolved to a code first, so the model only ever carries a code in that
             // slot. An empty lookup result is rejected by the check below.
-            if (inputType == ESearchType.SupplierName)
+            if (inputType == ESearchType.SupplierShortName)
             {
                 textValue = _sage200Service.GetSupplierCodeFromShortName(textValue);
                 inputType = ESearchType.SupplierCode;
@@ -102,7 +102,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
             if (inputType == ESearchType.TransactionType)
             {
                 // The screen's text is turned into an ETransactionType name so GetValue can match
-                // it against Credit, Invoice and Order.
+                // it against CreditNote and Invoice.
                 textValue = textValue.MapTransactionType().ToString();
             }
 
@@ -116,7 +116,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
             return new SearchCriteriaModel(
                 companyId,
                 GetValue(ESearchType.SupplierCode, inputType, textValue),
-                GetValue(ESearchType.SuppRef, inputType, textValue),
+                GetValue(ESearchType.Reference, inputType, textValue),
                 GetValue(ESearchType.TransactionType, inputType, textValue));
         }
         /// <summary>
@@ -126,15 +126,15 @@ namespace Galbebex.Verify.Sage.Plugin.Services
         {
             return new SearchCriteriaModel(
                 companyId,
-                GetValue(ESearchType.SupplierCode, ESearchType.NotApplicable, supplierCode),
-                GetValue(ESearchType.SuppRef, ESearchType.NotApplicable, reference),
-                GetValue(ESearchType.TransactionType, ESearchType.NotApplicable, transactionType.MapTransactionType().ToString()));
+                GetValue(ESearchType.SupplierCode, ESearchType.All, supplierCode),
+                GetValue(ESearchType.Reference, ESearchType.All, reference),
+                GetValue(ESearchType.TransactionType, ESearchType.All, transactionType.MapTransactionType().ToString()));
         }
         /// <summary>
         /// Returns textValue only if it belongs in expectedValue's slot, otherwise null.
-        /// NotApplicable means the caller already chose the slot. A transaction type is swapped for
-        /// the resource string "TransactionType_" plus its name, and any type other than Credit,
-        /// Invoice or Order gives null.
+        /// All means the caller already chose the slot. A transaction type is swapped for
+        /// the resource string "TransactionType_" plus its name, and any type other than CreditNote
+        /// or Invoice gives null.
         /// </summary>
         public string GetValue(ESearchType expectedValue, ESearchType inputType, string textValue)
         {
@@ -143,14 +143,14 @@ namespace Galbebex.Verify.Sage.Plugin.Services
                 return null;
             }
 
-            if (inputType == ESearchType.SupplierName)
+            if (inputType == ESearchType.SupplierShortName)
             {
                 inputType = ESearchType.SupplierCode;
             }
 
             if (inputType == ESearchType.TransactionType || expectedValue == ESearchType.TransactionType)
             {
-                if (textValue == ETransactionType.Credit.ToString() || textValue == ETransactionType.Invoice.ToString() || textValue == ETransactionType.Order.ToString())
+                if (textValue == ETransactionType.CreditNote.ToString() || textValue == ETransactionType.Invoice.ToString())
                 {
                     textValue = Invoice.ResourceManager.GetString(("TransactionType_" + textValue));
                 }
@@ -160,7 +160,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
                 }
             }
 
-            if (inputType == ESearchType.NotApplicable)
+            if (inputType == ESearchType.All)
             {
                 return textValue;
             }
