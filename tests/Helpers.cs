@@ -143,7 +143,7 @@ namespace Galbebex.Verify.Sage.Tests
     /// </summary>
     internal sealed class SageDataFile : IDisposable
     {
-        private readonly string _path = System.IO.Path.GetTempFileName();
+        private readonly string _path = Path.GetTempFileName();
 
         public SageDataFile(string companies)
         {
