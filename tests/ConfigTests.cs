@@ -19,10 +19,10 @@ namespace Galbebex.Verify.Sage.Tests
                 using (var form = new ConfigForm())
                 {
                     form.Show();
-                    var code = (CheckBox)form.Controls.Find("checkBox_SupplierCode", true)[0];
-                    var shortName = (CheckBox)form.Controls.Find("checkBox_SupplierShortName", true)[0];
-                    var reference = (CheckBox)form.Controls.Find("checkBox_Reference", true)[0];
-                    var save = (Button)form.Controls.Find("okBtn", true)[0];
+                    var code = form.Find<CheckBox>("checkBox_SupplierCode");
+                    var shortName = form.Find<CheckBox>("checkBox_SupplierShortName");
+                    var reference = form.Find<CheckBox>("checkBox_Reference");
+                    var save = form.Find<Button>("okBtn");
                     Assert.True(code.Checked && shortName.Checked && reference.Checked);
 
                     code.Checked = false;

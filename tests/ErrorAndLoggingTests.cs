@@ -25,12 +25,12 @@ namespace Galbebex.Verify.Sage.Tests
 
             var said = Dialogs.Close(() => ErrorFormHelper.ShowDialog(error), dialog =>
             {
-                var details = (Button)dialog.Controls.Find("detailsBtn", true)[0];
-                var panes = (SplitContainer)dialog.Controls.Find("errorContainer", true)[0];
+                var details = dialog.Find<Button>("detailsBtn");
+                var panes = dialog.Find<SplitContainer>("errorContainer");
                 var height = dialog.Height;
                 var seen = $"{dialog.Text}|{Dialogs.Message(dialog)}|{panes.Panel2Collapsed}";
                 details.PerformClick();
-                seen += $"|{panes.Panel2Collapsed}|{dialog.Height - height}|{dialog.Controls.Find("secondaryInfoTextbox", true)[0].Text == error.StackTrace}";
+                seen += $"|{panes.Panel2Collapsed}|{dialog.Height - height}|{dialog.Find<Control>("secondaryInfoTextbox").Text == error.StackTrace}";
                 details.PerformClick();
                 return seen + $"|{panes.Panel2Collapsed}|{dialog.Height - height}";
             });

@@ -53,6 +53,17 @@ namespace Galbebex.Verify.Sage.Tests
         }
     }
 
+    internal static class ControlExtensions
+    {
+        /// <summary>
+        /// The one control of this name anywhere inside parent.
+        /// </summary>
+        public static T Find<T>(this Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+    }
+
     /// <summary>
     /// The example's Supplier Enquiry screen, shown; closing it ends the add-in's Sage session.
     /// </summary>
@@ -67,7 +78,7 @@ namespace Galbebex.Verify.Sage.Tests
 
         public T Find<T>(string name) where T : Control
         {
-            return (T)Form.Controls.Find(name, true).Single();
+            return Form.Find<T>(name);
         }
 
         public void Type(string name, string text)

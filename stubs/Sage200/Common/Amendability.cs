@@ -55,7 +55,7 @@ namespace Sage.Common.Amendability
 
         public AmendableControl this[int index] => new AmendableControl(_controls[index]);
 
-        public AmendableControl this[string name] => _controls[name] == null ? null : new AmendableControl(_controls[name]);
+        public AmendableControl this[string name] => _controls[name] is Control control ? new AmendableControl(control) : null;
 
         /// <summary>
         /// Creates a control of the type with this full name, from any loaded assembly.
