@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Galbebex.Verify.Sage.Config.Forms;
 using Galbebex.Verify.Sage.Config.Services;
+using Galbebex.Verify.Sage.Contracts.Models;
 using Galbebex.Verify.Sage.Example;
 using Galbebex.Verify.Sage.Resources;
 using Xunit;
@@ -49,6 +50,12 @@ namespace Galbebex.Verify.Sage.Tests
                     Assert.Single(screen.Form.Controls.Find("Galbebex_supplierCodeLabel", true));
                     Assert.Single(screen.Form.Controls.Find("Galbebex_transactionTypeLabel", true));
                 }
+
+                // The service that saved returns the saved choices, not those it read at first.
+                var service = new ConfigProcessingModelService();
+                service.UpdateConfig(new LabelConfigModel { IsTransactionTypeEnabled = false });
+                Assert.False(service.GetConfigForForm().LabelConfigModel.IsTransactionTypeEnabled);
+                Assert.True(service.GetConfigForProcess().LabelConfigModel.IsReferenceEnabled);
             }
         }
 

@@ -69,9 +69,10 @@ namespace Galbebex.Verify.Sage.Config.Services
 
             UpdateLabelConfig(labelConfigModel);
 
-            // Modified saves only the changed values. The cached VerifyConfigModel and
-            // LabelConfigModel are not refreshed, so they keep the values read at construction.
+            // Modified saves only the changed values. The cached LabelConfigModel then holds the
+            // saved values, so this instance returns them from now on.
             Configuration.Save(ConfigurationSaveMode.Modified);
+            LabelConfigModel = labelConfigModel;
         }
 
         /// <summary>
