@@ -86,7 +86,7 @@ namespace Galbebex.Verify.Sage.Config.Forms
         /// <exception cref="ArgumentException">When the LabelConfigModel could not be found.</exception>
         private bool UpdateSettings()
         {
-            if (ConfigModel.LabelConfigModel == null)
+            if (ConfigModel?.LabelConfigModel == null)
             {
                 throw new ArgumentException(Errors.Config_Label_Null, nameof(ConfigModel.LabelConfigModel));
             }
