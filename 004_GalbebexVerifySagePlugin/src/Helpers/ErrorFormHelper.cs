@@ -25,8 +25,8 @@ namespace Galbebex.Verify.Sage.Plugin.Helpers
                 formTitle = Dialog.Title_Whoops;
             }
 
-            var errorForm = new ErrorForm(ex, formTitle);
-            // Modal: blocks the caller until the user closes the dialog.
+            using var errorForm = new ErrorForm(ex, formTitle);
+            // Modal: blocks the caller until the user closes the dialog, then the form is disposed.
             errorForm.ShowDialog();
         }
     }
