@@ -11,7 +11,7 @@ namespace Galbebex.Verify.Sage.Sage200.Hosts
 
         /// <summary>
         /// Requires no active company, then connects and makes the first company active; throws if
-        /// there are no companies.
+        /// there are no companies, after disconnecting again.
         /// </summary>
         public Sage200TestHost(Application application)
         {
@@ -23,7 +23,16 @@ namespace Galbebex.Verify.Sage.Sage200.Hosts
             Application.Connect();
             if (Application.ActiveCompany is null)
             {
-                SetFirstCompanyActive();
+                try
+                {
+                    SetFirstCompanyActive();
+                }
+                catch
+                {
+                    // No host is returned to dispose, so release the connection here.
+                    Dispose();
+                    throw;
+                }
             }
         }
 
