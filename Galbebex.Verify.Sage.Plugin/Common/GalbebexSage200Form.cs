@@ -121,14 +121,14 @@ namespace Galbebex.Verify.Sage.Plugin.Common
                 throw new InvalidOperationException(string.Format(Errors.ControlObject_Null, valueName));
             }
 
-            var tempContainer = containerControl;
+            var linkContainer = containerControl;
 
             if (String.IsNullOrEmpty(secondaryContainerName) == false)
             {
-                var temp = containerControl.Controls[secondaryContainerName];
-                if (temp != null)
+                var secondaryContainer = containerControl.Controls[secondaryContainerName];
+                if (secondaryContainer != null)
                 {
-                    tempContainer = temp;
+                    linkContainer = secondaryContainer;
                 }
                 else
                 {
@@ -138,9 +138,9 @@ namespace Galbebex.Verify.Sage.Plugin.Common
 
             // The prefix keeps the link's name apart from the label it replaces.
             var linkName = $"Galbebex_{labelName}";
-            var index = tempContainer.Controls.Add("Sage.Common.Controls.LinkLabel", linkName);
-            var linkControl = (LinkLabel)tempContainer.Controls[index].UnderlyingControl;
-            var label = ((Label)labelControl.UnderlyingControl);
+            var index = linkContainer.Controls.Add("Sage.Common.Controls.LinkLabel", linkName);
+            var linkControl = (LinkLabel)linkContainer.Controls[index].UnderlyingControl;
+            var label = (Label)labelControl.UnderlyingControl;
 
 
             // Copying the label's text, position, font, size and alignment makes the link sit
