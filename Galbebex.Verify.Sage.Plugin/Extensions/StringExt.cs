@@ -1,3 +1,4 @@
+using Galbebex.Verify.Sage.Contracts;
 using Galbebex.Verify.Sage.Contracts.Enum;
 
 namespace Galbebex.Verify.Sage.Plugin.Extensions
@@ -18,12 +19,12 @@ namespace Galbebex.Verify.Sage.Plugin.Extensions
             // so an unknown type widens the search instead of failing.
             switch (transactionType)
             {
-                case "Invoice":
+                case Constants.TransactionType.Invoice:
                     {
                         return ETransactionType.Invoice;
                     }
 
-                case "Credit Note":
+                case Constants.TransactionType.CreditNote:
                     {
                         return ETransactionType.CreditNote;
                     }
