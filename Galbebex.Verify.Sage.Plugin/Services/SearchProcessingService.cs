@@ -152,7 +152,7 @@ namespace Galbebex.Verify.Sage.Plugin.Services
             {
                 if (textValue == ETransactionType.CreditNote.ToString() || textValue == ETransactionType.Invoice.ToString())
                 {
-                    textValue = Invoice.ResourceManager.GetString(("TransactionType_" + textValue));
+                    textValue = Invoice.ResourceManager.GetString("TransactionType_" + textValue);
                 }
                 else
                 {
