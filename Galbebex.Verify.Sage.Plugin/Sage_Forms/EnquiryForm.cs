@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Galbebex.Verify.Sage.Config.Services;
 using Galbebex.Verify.Sage.Contracts.Enum;
+using Galbebex.Verify.Sage.Contracts.Interfaces;
 using Galbebex.Verify.Sage.Contracts.Models;
 using Galbebex.Verify.Sage.Plugin.Common;
 using Galbebex.Verify.Sage.Plugin.Extensions;
@@ -20,7 +21,7 @@ namespace Galbebex.Verify.Sage.Plugin.Sage_Forms
     /// </summary>
     public class EnquiryForm : GalbebexSage200Form
     {
-        private readonly Contracts.Interfaces.ISearchProcessingService _searchProcessingService;
+        private readonly ISearchProcessingService _searchProcessingService;
         private readonly LabelConfigModel _labelConfigModel;
         private readonly bool _formReady;
         private bool _supplierActive;
@@ -32,7 +33,7 @@ namespace Galbebex.Verify.Sage.Plugin.Sage_Forms
             {
                 LoggingService.LogMessage("Setting up the Enquiry Form");
 
-                Contracts.Interfaces.IConfigProcessingModelService configProcessingModelService = new ConfigProcessingModelService();
+                IConfigProcessingModelService configProcessingModelService = new ConfigProcessingModelService();
                 var configModel = configProcessingModelService.GetConfigForProcess();
 
                 _labelConfigModel = configModel.LabelConfigModel;
